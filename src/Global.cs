@@ -219,7 +219,7 @@ public class Global : MonoBehaviour
         scoreText.transform.localScale = new Vector3();
         //score
         if (Social.localUser.authenticated)
-            Social.ReportScore((long)score, "YOUR_LEADERBOARD_ID", (bool success) => { });
+            Social.ReportScore((long)score, AportStory.GPGSIds.leaderboard_scores, (bool success) => { });
 
         Time.timeScale = 0;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Sources;
-using Assets.Sources.Characters;
 
 public class TouchButtonSpace : TouchButtons
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Sources;
-using Assets.Sources.Characters;
 
 /// <summary>
 /// Base for the on-screen buttons. Colours and the hero lookup apply only when MobileButtons is

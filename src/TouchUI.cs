@@ -21,7 +21,7 @@ public class TouchUI : MonoBehaviour {
       // A zero direction tests only the touch point. Only layer 5 colliders tagged
       // "UITouchButtons" react.
       RaycastHit2D coll = Physics2D.Raycast(camera.
-      GetComponent<Camera>().ScreenToWorldPoint(touch.position), Vector2.zero, 10f, 1 << 5);
+      GetComponent<UnityEngine.Camera>().ScreenToWorldPoint(touch.position), Vector2.zero, 10f, 1 << 5);
       if (coll.collider != null && coll.collider.tag.Equals("UITouchButtons"))
       {
         switch (touch.phase)

@@ -50,7 +50,7 @@ namespace Assets.Sources
 
         #region Camera transfer vars
 
-        public Camera MainCamera;
+        public UnityEngine.Camera MainCamera;
 
         #endregion
 
