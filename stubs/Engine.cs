@@ -28,6 +28,7 @@ namespace UnityEngine
         public static bool HasQuit;
         public static string SceneName { get; private set; }
         public static float GameTime { get; private set; }
+        public static float FrameStep => Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60;
 
         /// <summary>The active objects of the loaded scene, in the order made.</summary>
         public static IEnumerable<GameObject> Live => scene.Where(g => !g.destroyed).ToArray();
@@ -48,11 +49,11 @@ namespace UnityEngine
             Awake(scene.ToList());
         }
 
-        /// <summary>Runs one frame of the step 1/Application.targetFrameRate (1/60 when unset).</summary>
+        /// <summary>Runs one frame of FrameStep: 1/Application.targetFrameRate, 1/60 when unset.</summary>
         public static void Frame()
         {
             frameCount++;
-            var step = Application.targetFrameRate > 0 ? 1f / Application.targetFrameRate : 1f / 60;
+            var step = FrameStep;
             Time.deltaTime = step * Time.timeScale;
             GameTime += Time.deltaTime;
             List<MonoBehaviour> fresh;

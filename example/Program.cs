@@ -1,0 +1,113 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Does the engine's part: registers the scenes, loads scene_mainMenu, then plays typed commands
+/// from standard input, one a line, until the input ends or the game quits.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Scenes.Register();
+        Engine.Load("scene_mainMenu");
+        string line;
+        while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            Commands.Run(line);
+        }
+    }
+}
+
+/// <summary>Turns a typed command into the player's input, or the physics engine's report, and runs frames.</summary>
+public static class Commands
+{
+    public static void Run(string line)
+    {
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
+        var args = words.Skip(1).ToArray();
+        GameObject target = null;
+        if (new[] { "click", "set", "contact", "part" }.Contains(words[0]) || (words[0] == "show" && args.Length > 0))
+        {
+            foreach (var name in args.Take(words[0] == "contact" || words[0] == "part" ? 2 : 1))
+                if ((target = GameObject.Find(name)) == null) { Console.WriteLine("no active object named " + name); return; }
+            target = GameObject.Find(args[0]);
+        }
+        switch (words.Length > 1 ? words[0] : words[0] + "/")
+        {
+            case "wait" when float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
+                for (var t = 0f; t < seconds - 1e-4f && !Engine.HasQuit; t += Engine.FrameStep) Engine.Frame();
+                return;
+            case "key" when Enum.TryParse<KeyCode>(args[0], out var key):
+                Input.SetKey(key, true);
+                Engine.Frame();
+                Input.SetKey(key, false);
+                break;
+            case "down" when Enum.TryParse<KeyCode>(args[0], out var key):
+                Input.SetKey(key, true);
+                break;
+            case "up" when Enum.TryParse<KeyCode>(args[0], out var key):
+                Input.SetKey(key, false);
+                break;
+            case "axis" when float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var value):
+                Input.horizontal = value;
+                break;
+            case "touch" when args.Length == 3 && Enum.TryParse<TouchPhase>(args[2], out var phase):
+                Input.touches = new[] { new Touch { position = new Vector2(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture)), phase = phase } };
+                break;
+            case "click":
+                var button = target.GetComponent<Button>();
+                if (button != null && button.enabled && button.interactable && Shown(target.transform)) button.onClick.Invoke();
+                break;
+            case "set" when args.Length == 2:
+                if (target.GetComponent<Slider>() is Slider slider) slider.value = float.Parse(args[1], CultureInfo.InvariantCulture);
+                if (target.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = bool.Parse(args[1]);
+                break;
+            case "contact" when args.Length == 2:
+            case "part" when args.Length == 2:
+                Physics2D.Contact(target, GameObject.Find(args[1]), words[0] == "contact");
+                break;
+            case "background/":
+                foreach (var go in Engine.Live) go.SendMessage("OnApplicationPause", true);
+                break;
+            case "show/":
+                foreach (var go in Engine.Live) Console.WriteLine(go.name + ": " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name)));
+                return;
+            case "show":
+                Show(target);
+                return;
+            default:
+                Console.WriteLine("unknown command: " + line);
+                return;
+        }
+        Engine.Frame();
+    }
+
+    /// <summary>As on a screen: no zero scale and no disabled Canvas, on the object or a parent.</summary>
+    static bool Shown(Transform t) => t == null ||
+        (t.localScale.x != 0 && t.localScale.y != 0 && (t.GetComponent<Canvas>() is not Canvas c || c.enabled) && Shown(t.parent));
+
+    static void Show(GameObject go)
+    {
+        Console.WriteLine(go.name + " position " + go.transform.position + " scale " + go.transform.localScale);
+        foreach (var c in go.GetComponents<Component>())
+        {
+            var type = c.GetType();
+            var members = type.GetFields().Where(f => !f.IsStatic).Select(f => (f.Name, f.DeclaringType, Get: (Func<object>)(() => f.GetValue(c))))
+                .Concat(type.GetProperties().Where(p => p.GetIndexParameters().Length == 0).Select(p => (p.Name, p.DeclaringType, Get: (Func<object>)(() => p.GetValue(c)))));
+            foreach (var m in members.Where(m => m.DeclaringType.IsSubclassOf(typeof(Component))))
+            {
+                object value;
+                try { value = m.Get(); } catch { continue; }
+                if (value is UnityEngine.Object o) value = o.name;
+                if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is Vector2 || value is Vector3 || value is Color)
+                    Console.WriteLine(type.Name + "." + m.Name + " = " + Convert.ToString(value ?? "null", CultureInfo.InvariantCulture));
+            }
+        }
+    }
+}
