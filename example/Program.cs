@@ -32,6 +32,7 @@ public static class Commands
         if (words.Length == 0) return;
         var args = words.Skip(1).ToArray();
         GameObject target = null;
+        Action input = null;
         if (new[] { "click", "set", "contact", "part" }.Contains(words[0]) || (words[0] == "show" && args.Length > 0))
         {
             foreach (var name in args.Take(words[0] == "contact" || words[0] == "part" ? 2 : 1))
@@ -57,23 +58,27 @@ public static class Commands
             case "axis" when float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var value):
                 Input.horizontal = value;
                 break;
-            case "touch" when args.Length == 3 && Enum.TryParse<TouchPhase>(args[2], out var phase):
-                Input.touches = new[] { new Touch { position = new Vector2(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture)), phase = phase } };
+            case "touch" when args.Length == 3 && float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+                && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y) && Enum.TryParse<TouchPhase>(args[2], out var phase):
+                Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = phase } };
                 break;
             case "click":
                 var button = target.GetComponent<Button>();
-                if (button != null && button.enabled && button.interactable && Shown(target.transform)) button.onClick.Invoke();
+                input = () => { if (button != null && button.enabled && button.interactable && Shown(target.transform)) button.onClick.Invoke(); };
                 break;
-            case "set" when args.Length == 2:
-                if (target.GetComponent<Slider>() is Slider slider) slider.value = float.Parse(args[1], CultureInfo.InvariantCulture);
-                if (target.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = bool.Parse(args[1]);
+            case "set" when args.Length == 2 && (float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var number) | bool.TryParse(args[1], out var on)):
+                input = () =>
+                {
+                    if (target.GetComponent<Slider>() is Slider slider) slider.value = number;
+                    if (target.GetComponent<Toggle>() is Toggle toggle) toggle.isOn = on;
+                };
                 break;
             case "contact" when args.Length == 2:
             case "part" when args.Length == 2:
-                Physics2D.Contact(target, GameObject.Find(args[1]), words[0] == "contact");
+                input = () => Physics2D.Contact(target, GameObject.Find(args[1]), words[0] == "contact");
                 break;
             case "background/":
-                foreach (var go in Engine.Live) go.SendMessage("OnApplicationPause", true);
+                input = () => { foreach (var go in Engine.Live) go.SendMessage("OnApplicationPause", true); };
                 break;
             case "show/":
                 foreach (var go in Engine.Live) Console.WriteLine(go.name + ": " + string.Join(", ", go.GetComponents<Component>().Select(c => c.GetType().Name)));
@@ -85,7 +90,7 @@ public static class Commands
                 Console.WriteLine("unknown command: " + line);
                 return;
         }
-        Engine.Frame();
+        Engine.Frame(input);
     }
 
     /// <summary>As on a screen: no zero scale and no disabled Canvas, on the object or a parent.</summary>

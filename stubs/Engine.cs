@@ -49,8 +49,11 @@ namespace UnityEngine
             Awake(scene.ToList());
         }
 
-        /// <summary>Runs one frame of FrameStep: 1/Application.targetFrameRate, 1/60 when unset.</summary>
-        public static void Frame()
+        /// <summary>
+        /// Runs one frame of FrameStep: 1/Application.targetFrameRate, 1/60 when unset. The host's
+        /// input (clicks, contacts) is delivered after Start, before FixedUpdate.
+        /// </summary>
+        public static void Frame(Action input = null)
         {
             frameCount++;
             var step = FrameStep;
@@ -59,6 +62,7 @@ namespace UnityEngine
             List<MonoBehaviour> fresh;
             while ((fresh = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0)
                 foreach (var b in fresh) { b.started = true; Send(b, "Start", null); }
+            input?.Invoke();
             fixedTime += Time.deltaTime;
             for (; fixedTime >= FixedStep - 1e-5f; fixedTime -= FixedStep)
             {

@@ -49,7 +49,7 @@ namespace UnityEngine
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 for (var t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsNotSerialized && (f.IsPublic || t.Assembly == typeof(Object).Assembly))
+                        if (!f.Attributes.HasFlag(FieldAttributes.NotSerialized) && (f.IsPublic || t.Assembly == typeof(Object).Assembly))
                             f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
             var made = map.Values.OfType<GameObject>().ToList();
             Engine.scene.AddRange(made);
