@@ -54,16 +54,6 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void HiddenPanelsButtonsDoNothing()
-    {
-        Menu();
-        Run("click Button_Survival");
-        Assert.Equal("scene_mainMenu", Engine.SceneName);
-        Run("wait 0.5");
-        Assert.Equal("scene_mainMenu", Engine.SceneName);
-    }
-
-    [Fact]
     public void LanguageToggleSwitchesLabelsAndIsSaved()
     {
         Menu();

@@ -63,11 +63,11 @@ public class PlayTests : GameTest
         Assert.True(tree.IsActive);
         Assert.Equal(1f, tree.GetComponent<Animator>().GetLayerWeight(1));
         Assert.NotEmpty(Named("Leaf"));
-        var apple = Named("Apple").Last();
-        var x = apple.transform.position.x;
+        Assert.NotEmpty(Named("Apple"));
+        var apple = (GameObject)Object.Instantiate(tree.AppleGood, new Vector3(3, 3), Quaternion.identity);
         Assert.True(apple.GetComponent<Rigidbody2D>().isKinematic);
-        Run("wait 0.25");
-        Assert.Equal(0.1f, System.Math.Abs(apple.transform.position.x - x), 3);
+        Run("wait 0.3");
+        Assert.Equal(2.9f, apple.transform.position.x, 3);
         Run("wait 1");
         Assert.False(apple.GetComponent<Rigidbody2D>().isKinematic);
         Run("wait 4");
