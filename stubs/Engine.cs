@@ -38,8 +38,7 @@ namespace UnityEngine
         /// <summary>Replaces the loaded scene: its objects are all made, then each gets Awake.</summary>
         public static void Load(string sceneName)
         {
-            foreach (var g in scene) foreach (var t in g.transform.Tree()) { t.gameObject.destroyed = true; t.gameObject.components.ForEach(c => c.destroyed = true); }
-            scene.Clear();
+            foreach (var g in scene.ToArray()) Remove(g);
             routines.Clear();
             destroyQueue.Clear();
             SceneName = sceneName;
@@ -67,12 +66,12 @@ namespace UnityEngine
             for (; fixedTime >= FixedStep - 1e-5f; fixedTime -= FixedStep)
             {
                 foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "FixedUpdate", null);
-                foreach (var body in Live.SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(r => !r.isKinematic))
+                foreach (var body in Object.FindObjectsOfType<Rigidbody2D>().Where(r => !r.isKinematic))
                     body.transform.position += (Vector3)(body.velocity * FixedStep);
             }
             foreach (var b in Behaviours().Where(b => b.enabled)) Send(b, "Update", null);
-            foreach (var a in Live.SelectMany(g => g.components.OfType<Animator>()).ToArray()) a.Advance(Time.deltaTime);
-            foreach (var s in Live.SelectMany(g => g.components.OfType<AudioSource>()).Where(s => s.isPlaying)) s.time += step;
+            foreach (var a in Object.FindObjectsOfType<Animator>()) a.Advance(Time.deltaTime);
+            foreach (var s in Object.FindObjectsOfType<AudioSource>().Where(s => s.isPlaying)) s.time += step;
             foreach (var r in routines.ToArray())
                 if (r.frame < frameCount && routines.Contains(r) && (r.op != null ? r.op.isDone : GameTime >= r.due - 1e-5f)) Step(r);
             foreach (var o in destroyQueue.ToArray()) Remove(o);
@@ -88,7 +87,7 @@ namespace UnityEngine
             }
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours() => Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+        static IEnumerable<MonoBehaviour> Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         internal static void Awake(List<GameObject> made)
         {

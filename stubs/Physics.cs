@@ -45,7 +45,7 @@ namespace UnityEngine
         /// <summary>Only a zero direction is met: the first enabled collider on a layer in the mask that holds the point.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) => new RaycastHit2D
         {
-            collider = Engine.Live.SelectMany(g => g.components.OfType<Collider2D>())
+            collider = Object.FindObjectsOfType<Collider2D>()
                 .FirstOrDefault(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Holds(origin))
         };
 
