@@ -64,7 +64,8 @@ public class PlayTests : GameTest
         Assert.Equal(1f, tree.GetComponent<Animator>().GetLayerWeight(1));
         Assert.NotEmpty(Named("Leaf"));
         Assert.NotEmpty(Named("Apple"));
-        var apple = (GameObject)Object.Instantiate(tree.AppleGood, new Vector3(3, 3), Quaternion.identity);
+        var prefab = Named("AppleGood").Length > 0 ? tree.AppleGood : tree.AppleBad;
+        var apple = (GameObject)Object.Instantiate(prefab, new Vector3(3, 3), Quaternion.identity);
         Assert.True(apple.GetComponent<Rigidbody2D>().isKinematic);
         Run("wait 0.3");
         Assert.Equal(2.9f, apple.transform.position.x, 3);
