@@ -30,7 +30,8 @@ public static class Commands
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        var args = words.Skip(1).ToArray();
+        // show and click take one name, which may hold spaces: the rest of the line.
+        var args = (words[0] == "show" || words[0] == "click" ? line.Trim().Split(' ', 2, StringSplitOptions.TrimEntries) : words).Skip(1).ToArray();
         GameObject target = null;
         Action input = null;
         if (new[] { "click", "set", "contact", "part" }.Contains(words[0]) || (words[0] == "show" && args.Length > 0))
@@ -61,6 +62,10 @@ public static class Commands
             case "touch" when args.Length == 3 && float.TryParse(args[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
                 && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y) && Enum.TryParse<TouchPhase>(args[2], out var phase):
                 Input.touches = new[] { new Touch { position = new Vector2(x, y), phase = phase } };
+                break;
+            case "screen" when args.Length == 2 && int.TryParse(args[0], out var width) && int.TryParse(args[1], out var height):
+                Screen.width = width;
+                Screen.height = height;
                 break;
             case "click":
                 var button = target.GetComponent<Button>();
@@ -110,7 +115,7 @@ public static class Commands
                 object value;
                 try { value = m.Get(); } catch { continue; }
                 if (value is UnityEngine.Object o) value = o.name;
-                if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is Vector2 || value is Vector3 || value is Color)
+                if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is Vector2 || value is Vector3 || value is Color || value is Rect)
                     Console.WriteLine(type.Name + "." + m.Name + " = " + Convert.ToString(value ?? "null", CultureInfo.InvariantCulture));
             }
         }

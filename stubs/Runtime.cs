@@ -123,7 +123,10 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
 
-        /// <summary>Host API: what the Horizontal axis holds, and the touches of this frame.</summary>
+        /// <summary>
+        /// Host API: what the Horizontal axis holds, and the finger on the screen: after a frame, one
+        /// that is down is reported as Stationary, and one Ended or Canceled is lifted.
+        /// </summary>
         public static float horizontal;
         public static Touch[] touches = new Touch[0];
 
@@ -138,7 +141,7 @@ namespace UnityEngine
         {
             down.Clear();
             up.Clear();
-            touches = new Touch[0];
+            touches = touches.Where(t => t.phase < TouchPhase.Ended).Select(t => new Touch { position = t.position, phase = TouchPhase.Stationary }).ToArray();
         }
     }
 }

@@ -46,6 +46,7 @@ namespace UnityEngine
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public override string ToString() => string.Format(CultureInfo.InvariantCulture, "(x {0}, y {1}, width {2}, height {3})", x, y, width, height);
     }
 
     public static class Mathf

@@ -26,6 +26,7 @@ public abstract class GameTest : IDisposable
         Time.timeScale = 1;
         Engine.HasQuit = false;
         Input.horizontal = 0;
+        Input.touches = new Touch[0];
         Localization.CurLanguage = Localization.LangType.en;
         Console.SetOut(Output);
     }

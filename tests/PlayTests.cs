@@ -27,10 +27,12 @@ public class PlayTests : GameTest
         Run("touch 244 72 Began");
         Assert.Equal(4f, Hero.Velocity.x);
         Assert.Equal(1f, Hero.transform.localScale.x);
-        Run("touch 100 72 Stationary");
+        var x = Hero.transform.position.x;
+        Run("touch 100 72 Began", "wait 0.5");
         Assert.Equal(-4f, Hero.Velocity.x);
         Assert.Equal(-1f, Hero.transform.localScale.x);
-        Run("wait 0.1");
+        Assert.InRange(x - Hero.transform.position.x, 1.9f, 2.2f);
+        Run("touch 100 72 Ended", "wait 0.2");
         Assert.Equal(0f, Hero.Velocity.x);
     }
 
