@@ -11,11 +11,13 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public Rect rect = new Rect(0, 0, 1, 1);
 
-        /// <summary>Orthographic: the screen's centre is the camera's position, half its height is orthographicSize.</summary>
+        /// <summary>Orthographic, through the viewport: the centre of rect, in pixels, is the camera's position, half its height is orthographicSize.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            var unit = orthographicSize / (Screen.height / 2f);
-            return new Vector3(transform.position.x + (p.x - Screen.width / 2f) * unit, transform.position.y + (p.y - Screen.height / 2f) * unit, transform.position.z);
+            var unit = orthographicSize / (rect.height * Screen.height / 2f);
+            var centreX = (rect.x + rect.width / 2f) * Screen.width;
+            var centreY = (rect.y + rect.height / 2f) * Screen.height;
+            return new Vector3(transform.position.x + (p.x - centreX) * unit, transform.position.y + (p.y - centreY) * unit, transform.position.z);
         }
     }
 
