@@ -133,7 +133,7 @@ public class Global : MonoBehaviour
         }
         else
         {
-            ParticleSystemRain.enableEmission = true;
+            ParticleSystemRain.enableEmission = IsParticles;
         }
 
         if (isNeedShowMenuLevels)
@@ -223,7 +223,6 @@ public class Global : MonoBehaviour
 
         Time.timeScale = 0;
 
-        mobileButtons.transform.localScale = new Vector3(1f, 1f, 1f);
         canvasGameOver.GetComponent<Canvas>().enabled = true;
         textYourScore.text = Localization.Text("Game", "YourScore") + " " + score.ToString();
         isGameOver = true;
@@ -322,7 +321,7 @@ public class Global : MonoBehaviour
 
     public void OnApplicationPause()
     {
-        if (isGameOver || isNeedShowMenuLevels || hero.IsStartVictory)
+        if (isGameOver || isNeedShowMenuLevels || hero.IsStartVictory || Time.timeScale.Equals(0))
         {
         }
         else

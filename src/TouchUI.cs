@@ -14,7 +14,7 @@ public class TouchUI : MonoBehaviour {
     hero = FindObjectOfType<HeroC1L1>();
   }
 
-  void FixedUpdate()
+  void Update()
   {
     foreach (Touch touch in Input.touches)
     {
@@ -30,6 +30,7 @@ public class TouchUI : MonoBehaviour {
             coll.collider.gameObject.GetComponent<TouchButtons>().BeginTouch();
             break;
           case TouchPhase.Ended:
+          case TouchPhase.Canceled:
             coll.collider.gameObject.GetComponent<TouchButtons>().EndTouch();
             // Releasing any button also stops the hero.
             hero.Move(0.0f);
@@ -42,7 +43,7 @@ public class TouchUI : MonoBehaviour {
 
       }
     }
-    // With no finger on the screen, the hero is stopped on every physics step.
+    // With no finger on the screen, the hero is stopped on every frame.
     if (Input.touches.Count() == 0) {
       hero.Move(0.0f);
     }

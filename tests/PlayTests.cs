@@ -27,13 +27,21 @@ public class PlayTests : GameTest
         Run("touch 244 72 Began");
         Assert.Equal(4f, Hero.Velocity.x);
         Assert.Equal(1f, Hero.transform.localScale.x);
+        Run("touch 100 72 Began");
         var x = Hero.transform.position.x;
-        Run("touch 100 72 Began", "wait 0.5");
+        Run("wait 0.5");
         Assert.Equal(-4f, Hero.Velocity.x);
         Assert.Equal(-1f, Hero.transform.localScale.x);
         Assert.InRange(x - Hero.transform.position.x, 1.9f, 2.2f);
         Run("touch 100 72 Ended", "wait 0.2");
         Assert.Equal(0f, Hero.Velocity.x);
+        // At 100 frames a second, every other frame has no physics step; each lift is still seen.
+        Application.targetFrameRate = 100;
+        var button = Get<SpriteRenderer>("Button_Left");
+        Run("touch 100 72 Began", "touch 100 72 Ended");
+        Assert.Equal(0.5f, button.color.a);
+        Run("touch 100 72 Began", "wait 0.01", "touch 100 72 Ended");
+        Assert.Equal(0.5f, button.color.a);
     }
 
     [Fact]

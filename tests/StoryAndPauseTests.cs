@@ -109,6 +109,8 @@ public class StoryAndPauseTests : GameTest
         Run("click Button_Resume", "background");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("Canvas_Pause"));
+        Run("background");
+        Assert.Single(Engine.Live, g => g.name == "Canvas_Pause");
         Run("click Button_Restart", "wait 0.1");
         Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("Canvas_Pause"));

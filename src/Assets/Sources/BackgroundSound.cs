@@ -16,7 +16,7 @@ namespace Assets.Sources
             audioSource = GetComponent<AudioSource>();
             audioSource.clip = Song;
             audioSource.Play();
-            audioSource.volume = PlayerPrefs.GetFloat(Options.MUSIC_VOLUME);
+            audioSource.volume = PlayerPrefs.GetFloat(Options.MUSIC_VOLUME, 1);
 
         }
     }
