@@ -151,22 +151,22 @@ public class Seasons : MonoBehaviour {
   /// are shown, and the season and music stay as they were.
   /// </summary>
   public void ShowSeassonAndPlayMusicFromLevel(int level) {
-    List<SpriteRenderer> springs = new List<SpriteRenderer>();
+    List<SpriteRenderer> sprites = new List<SpriteRenderer>();
 
     if (level <= 5) {
-      springs = GetSpriteRenderersFromSeasson(Season.Spring);
+      sprites = GetSpriteRenderersFromSeasson(Season.Spring);
       season = Season.Spring;
     }
     else if (level <= 10) {
-      springs = GetSpriteRenderersFromSeasson(Season.Summer);
+      sprites = GetSpriteRenderersFromSeasson(Season.Summer);
       season = Season.Summer;
     }
     else if (level <= 15) {
-      springs = GetSpriteRenderersFromSeasson(Season.Autumn);
+      sprites = GetSpriteRenderersFromSeasson(Season.Autumn);
       season = Season.Autumn;
     }
     else if (level <= 20) {
-      springs = GetSpriteRenderersFromSeasson(Season.Winter);
+      sprites = GetSpriteRenderersFromSeasson(Season.Winter);
       season = Season.Winter;
     }
 
@@ -176,8 +176,8 @@ public class Seasons : MonoBehaviour {
     GetSpriteRenderersFromSeasson(Season.Autumn).ForEach(x => x.enabled = false);
     GetSpriteRenderersFromSeasson(Season.Winter).ForEach(x => x.enabled = false);
 
-    springs.ForEach(x => x.enabled = true);
-    springs.ForEach(x => x.color = new Color(1.0f, 1.0f, 1.0f, 1.0f));
+    sprites.ForEach(x => x.enabled = true);
+    sprites.ForEach(x => x.color = new Color(1.0f, 1.0f, 1.0f, 1.0f));
 
     audioSource_Current = GetAudioSourceBySeasson(season);
     audioSource_Current.Play();

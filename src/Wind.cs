@@ -44,9 +44,9 @@ public class Wind : MonoBehaviour
     // one needs an attached Rigidbody2D.
     foreach (Collider2D coll in objects)
     {
-      Rigidbody2D rgb = coll.attachedRigidbody;
-      rgb.AddForce(Force);
-      rgb.AddTorque(torque);
+      Rigidbody2D rb2D = coll.attachedRigidbody;
+      rb2D.AddForce(Force);
+      rb2D.AddTorque(torque);
     }
   }
 

@@ -14,10 +14,10 @@ namespace Assets.Sources.UI
         this.life = life;
         // Life runs from 0 to 100. For example, 50 gives scale 0.5 and offset -(0.5 * (2 + 0.1)) =
         // -1.05, and 100 gives offset 0.
-        float f_50_Size = (life / 100.0f);
-        float f_50_Offset = -((1.0f - f_50_Size) * (2 + ((1.0f - f_50_Size) * 0.2f)));
-        front.transform.localScale = new Vector3(f_50_Size, front.transform.localScale.y);
-        front.transform.localPosition = new Vector3(f_50_Offset, 0, 0);
+        float size = (life / 100.0f);
+        float offset = -((1.0f - size) * (2 + ((1.0f - size) * 0.2f)));
+        front.transform.localScale = new Vector3(size, front.transform.localScale.y);
+        front.transform.localPosition = new Vector3(offset, 0, 0);
       }
     }
 
