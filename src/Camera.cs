@@ -8,28 +8,27 @@ public class Camera : MonoBehaviour {
     {
         //16/9 = 1.7777
         float target = 1.7777778f;
-        float discurrentAspectRatio = (float)Screen.width / (float)Screen.height;
-        float d = discurrentAspectRatio / target;
-        var c = GetComponent<Camera>();
+        float currentAspectRatio = (float)Screen.width / Screen.height;
+        float d = currentAspectRatio / target;
 
         if (d < 1f)
         {
-            var rect = c.GetComponent<UnityEngine.Camera>().rect;
+            var rect = GetComponent<UnityEngine.Camera>().rect;
             rect.width = 1f;
             rect.height = d;
             rect.x = 0;
             rect.y = (1f - d) / 2;
-            c.GetComponent<UnityEngine.Camera>().rect = rect;
+            GetComponent<UnityEngine.Camera>().rect = rect;
 
         }
         else {
-            var discurrentRatio = 1f / d;
-            var rect = c.GetComponent<UnityEngine.Camera>().rect;
-            rect.width = discurrentRatio;
+            var widthRatio = 1f / d;
+            var rect = GetComponent<UnityEngine.Camera>().rect;
+            rect.width = widthRatio;
             rect.height = 1f;
-            rect.x = (1f - discurrentRatio) / 2f;
+            rect.x = (1f - widthRatio) / 2f;
             rect.y = 0;
-            c.GetComponent<UnityEngine.Camera>().rect = rect;
+            GetComponent<UnityEngine.Camera>().rect = rect;
         }
     }
 }
