@@ -190,7 +190,7 @@ public class MainMenu : MonoBehaviour
         // leaderboard opens only on a later tap.
         if (Social.localUser.authenticated)
         {
-            PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_PLACEHOLDER");
+            PlayGamesPlatform.Instance.ShowLeaderboardUI(AportStory.GPGSIds.leaderboard_scores);
         }
     }
 
