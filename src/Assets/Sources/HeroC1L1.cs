@@ -63,7 +63,6 @@ namespace Assets.Sources
             audioSource = GetComponent<AudioSource>();
             audioSource.volume = PlayerPrefs.GetFloat(Options.SFX_VOLUME, 1f);
 
-            GameObject gmLives = GameObject.Find("Slider_life");
             lifeBar = FindObjectOfType<LifeBar>();
 
             bob = GameObject.Find("bob");

@@ -60,8 +60,7 @@ namespace Assets.Sources
             XmlNode xml = root.SelectSingleNode(xPath);
             if (xml != null)
             {
-                var text = xml.InnerText;
-                return text;
+                return xml.InnerText;
             }
             else
             {
